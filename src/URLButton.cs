@@ -1,0 +1,17 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class URLButton : MonoBehaviour
+{
+    public string URL;
+
+    public URLButton()
+    {
+    }
+
+    public void OpenURL()
+    {
+        // Opens the address in the system handler.
+        Application.OpenURL(URL);
+    }
+}
