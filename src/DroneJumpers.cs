@@ -61,10 +61,10 @@ public class DroneJumpers : MonoBehaviour {
 					// just taken out of the slot.
 					if(!LocalVariables.GetBooleanValue(jumperToToggle)){
 						AddJumperToInventory();
-						playPlaceSoundCutscene.Interact();
+						playRemoveSoundCutscene.Interact();
 					} else {
 						RemoveJumperFromInventory();
-						playRemoveSoundCutscene.Interact();
+						playPlaceSoundCutscene.Interact();
 					}
 				} else {
 					jumperToggeed = false;

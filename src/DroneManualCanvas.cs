@@ -31,9 +31,7 @@ public class DroneManualCanvas : MonoBehaviour {
 
     public void NextPage() {
         int currentPage = GlobalVariables.GetIntegerValue(89);
-        // The page value can reach 3, which matches no case and leaves every navigation button
-        // hidden.
-        if (currentPage <= 2) {
+        if (currentPage < 2) {
             currentPage++;
         }
         GlobalVariables.SetIntegerValue(89, currentPage);

@@ -58,9 +58,7 @@ public class MazeCharCircleController : MonoBehaviour
             Letters[i].transform.GetComponent<MazeCodePageLetter>().angleOffset += angleOffsetCumulative;
             Letters[i].transform.GetComponent<DynamicOrderingUsingSprite>().RelativeSprite = thePlayer;
             Letters[i].transform.GetComponent<SpriteRenderer>().sprite = shuffledSprites[i];
-            // The recorded name comes from the unshuffled array, so it need not match the sprite
-            // actually shown.
-            Letters[i].transform.GetComponent<MazeCodePageLetter>().letterSpriteName = charSprites[i].name;
+            Letters[i].transform.GetComponent<MazeCodePageLetter>().letterSpriteName = shuffledSprites[i].name;
             Letters[i].transform.GetComponent<MazeCodePageLetter>().symbolId = i;
             Letters[i].transform.GetComponent<MazeCodePageLetter>().IsRotating = true;
             Letters[i].transform.GetComponent<MazeCodePageLetter>().isMoving = true;

@@ -33,13 +33,14 @@ public class RopeController : MonoBehaviour
 
     void Start()
     {
+        ThePlayer = GameObject.Find("The Player (Submarine)");
+
         InitAnchor();
 
         // Taken as the absolute y, so depth is measured from y = 0.
         FadeDistance = Mathf.Abs(FadeStart.transform.position.y);
 
 
-        ThePlayer = GameObject.Find("The Player (Submarine)");
         nodes = new GameObject[NodesNumber];
 
         for (int i = 0; i < NodesNumber; i++)
@@ -105,7 +106,6 @@ public class RopeController : MonoBehaviour
     private void InitAnchor()
     {
         AnchorRigidBody = RopeAnchor.GetComponent<Rigidbody2D>();
-        // Reads ThePlayer, which Start assigns only after InitAnchor runs.
         MoveAnchor();
     }
 
