@@ -220,6 +220,7 @@ namespace UnityEngine
             scene.Clear();
             coroutines.Clear();
             Time.time = 0f;
+            Time.deltaTime = 0f;
             Input.axes.Clear();
             Input.keysHeld.Clear();
             Input.keysUp.Clear();

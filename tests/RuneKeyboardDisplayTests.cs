@@ -35,4 +35,12 @@ public class RuneKeyboardDisplayTests : SceneTest
         Assert.True(keypad.CorrectCombinationCutscene.AreActionsRunning());
         Assert.False(keypad.WrongCombinationCutscene.AreActionsRunning());
     }
+
+    [Fact]
+    public void AWrongCodeRunsTheWrongCutsceneAndTheNextKeyStartsANewCode()
+    {
+        Enter(3, 4, 5, 7);
+        Assert.Equal(1, keypad.WrongCombinationCutscene.timesRun);
+        Assert.Equal(new[] { "rune9", "rune4", "rune5", "rune7" }, Enter(9));
+    }
 }
