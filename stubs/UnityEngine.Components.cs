@@ -156,24 +156,22 @@ namespace UnityEngine.EventSystems
         public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
     }
 
-    public interface IEventSystemHandler { }
-
-    public interface IPointerEnterHandler : IEventSystemHandler
+    public interface IPointerEnterHandler
     {
         void OnPointerEnter(PointerEventData eventData);
     }
 
-    public interface IPointerExitHandler : IEventSystemHandler
+    public interface IPointerExitHandler
     {
         void OnPointerExit(PointerEventData eventData);
     }
 
-    public interface ISelectHandler : IEventSystemHandler
+    public interface ISelectHandler
     {
         void OnSelect(BaseEventData eventData);
     }
 
-    public interface IDeselectHandler : IEventSystemHandler
+    public interface IDeselectHandler
     {
         void OnDeselect(BaseEventData eventData);
     }

@@ -24,8 +24,6 @@ namespace UnityEngine
         public static Vector2 operator *(Vector2 a, float d) => new Vector2(a.x * d, a.y * d);
         public static implicit operator Vector3(Vector2 v) => new Vector3(v.x, v.y, 0f);
         public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
-
-        public override string ToString() => $"({x:F2}, {y:F2})";
     }
 
     public struct Vector3
@@ -56,8 +54,6 @@ namespace UnityEngine
             if (distance <= maxDistanceDelta || distance == 0f) return target;
             return current + toTarget * (maxDistanceDelta / distance);
         }
-
-        public override string ToString() => $"({x:F2}, {y:F2}, {z:F2})";
     }
 
     public struct Quaternion
@@ -105,8 +101,6 @@ namespace UnityEngine
         }
 
         public static implicit operator Color(Color32 c) => new Color(c.r / 255f, c.g / 255f, c.b / 255f, c.a / 255f);
-
-        public override string ToString() => $"RGBA({r:F3}, {g:F3}, {b:F3}, {a:F3})";
     }
 
     public struct Color32
@@ -150,7 +144,7 @@ namespace UnityEngine
         public static int Range(int min, int max) => max <= min ? min : generator.Next(min, max);
     }
 
-    public enum KeyCode { None, O, S }
+    public enum KeyCode { O, S }
 
     /// <summary>The input devices: the host sets the axes, the keys held and the keys released this frame.</summary>
     public static class Input

@@ -4,7 +4,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Reflection;
 
@@ -45,7 +44,6 @@ namespace UnityEngine
             foreach (Type type in types) AddComponent(type);
         }
 
-        public GameObject gameObject => this;
         public bool activeInHierarchy => activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
         public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
@@ -153,8 +151,6 @@ namespace UnityEngine
                 position = worldPosition;
             }
         }
-
-        public int childCount => children.Count;
 
         public Transform GetChild(int index) => children[index];
     }
