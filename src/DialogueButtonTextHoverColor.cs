@@ -3,7 +3,7 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 /// <summary>
-/// Hover shows colour (186, 211, 255). On exit, chosen buttons take (34, 65, 243) and the rest go
+/// Hover shows colour (34, 65, 243). On exit, chosen buttons take (186, 211, 255) and the rest go
 /// white.
 /// </summary>
 public class DialogueButtonTextHoverColor : MonoBehaviour, IPointerEnterHandler, IPointerExitHandler  
@@ -26,7 +26,7 @@ public class DialogueButtonTextHoverColor : MonoBehaviour, IPointerEnterHandler,
         Text buttonText;
         // Child 0 must carry a Text component.
         buttonText = (Text) transform.GetChild(0).GetComponent("Text");
-        buttonText.color = new Color32(r, g, b, 255);
+        buttonText.color = new Color32(rAlreadyChosen, gAlreadyChosen,bAlreadyChosen, 255);
     }
 
     public void OnPointerExit(PointerEventData eventData)
@@ -39,7 +39,7 @@ public class DialogueButtonTextHoverColor : MonoBehaviour, IPointerEnterHandler,
         }
         else
         {
-            buttonText.color = new Color32(rAlreadyChosen,gAlreadyChosen, bAlreadyChosen, 255);
+            buttonText.color = new Color32(r,g, b, 255);
         }
 
     }

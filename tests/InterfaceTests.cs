@@ -160,12 +160,12 @@ public class InterfaceTests : SceneTest
         DialogueButtonTextHoverColor hover = Add<DialogueButtonTextHoverColor>("Option");
         Text text = Label("Text", hover.gameObject);
         hover.OnPointerEnter(null);
-        Assert.Equal(Rgb(186, 211, 255), text.color);
+        Assert.Equal(Rgb(34, 65, 243), text.color);
         hover.OnPointerExit(null);
         Assert.Equal(Color.white, text.color);
         hover.isAlreadyChosen = true;
         hover.OnPointerExit(null);
-        Assert.Equal(Rgb(34, 65, 243), text.color);
+        Assert.Equal(Rgb(186, 211, 255), text.color);
     }
 
     [Fact]
