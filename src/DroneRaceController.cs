@@ -163,9 +163,7 @@ public class DroneRaceController : MonoBehaviour {
 
     private GameObject[] Shuffle(GameObject[] a) {
         for (int i = a.Length - 1; i > 0; i--) {
-            // The upper bound is exclusive, so an element is never left in place, which differs
-            // from a uniform shuffle.
-            int r = Random.Range(0, i);
+            int r = Random.Range(0, i + 1);
             GameObject t = a[i];
             a[i] = a[r];
             a[r] = t;

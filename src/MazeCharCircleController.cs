@@ -138,9 +138,7 @@ public class MazeCharCircleController : MonoBehaviour
         for (int t = 0; t < clonedSprites.Length; t++)
         {
             Sprite tmp = clonedSprites[t];
-            // Swapping with any index rather than the remaining range gives an uneven distribution
-            // of orders.
-            int r = Random.Range(0, clonedSprites.Length);
+            int r = Random.Range(t, clonedSprites.Length);
             clonedSprites[t] = clonedSprites[r];
             clonedSprites[r] = tmp;
         }

@@ -69,9 +69,7 @@ public class MazeCodePageLetter : MonoBehaviour
         _centre = ThePlayer.transform.position;
 
         Vector2 initialOffset = _centre + offset;
-        // The x offset is added twice, doubling the horizontal spread relative to the vertical
-        // one.
-        Vector3 letterPosition = new Vector3(initialOffset.x + offset.x, initialOffset.y + yCorr, 0f);
+        Vector3 letterPosition = new Vector3(initialOffset.x, initialOffset.y + yCorr, 0f);
 
         // Snapped so the symbol lands on whole pixels.
         transform.position = PixelTools.SnapVector(letterPosition);
