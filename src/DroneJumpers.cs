@@ -42,7 +42,7 @@ public class DroneJumpers : MonoBehaviour {
 			
 		} else {
 			int jumperToToggle = LocalVariables.GetIntegerValue(6);
-			bool jumperToggeed = true;
+			bool jumperToggled = true;
 			bool hasJumpers = true;
 
 			// Values 0 to 5 are plain two-state jumpers whose index is also the local boolean;
@@ -67,24 +67,24 @@ public class DroneJumpers : MonoBehaviour {
 						playPlaceSoundCutscene.Interact();
 					}
 				} else {
-					jumperToggeed = false;
+					jumperToggled = false;
 				}
 			} else {
 				
-				jumperToggeed = false;
+				jumperToggled = false;
 				if(jumperToToggle == 7) {
-					jumperToggeed = ToggleTriStateJumper(7,8);
+					jumperToggled = ToggleTriStateJumper(7,8);
 				} 
 				if(jumperToToggle == 8){
-					jumperToggeed = ToggleTriStateJumper(9,10);
+					jumperToggled = ToggleTriStateJumper(9,10);
 				}
 				if(jumperToToggle == 9) {
-					jumperToggeed = ToggleTriStateJumper(11,12);
+					jumperToggled = ToggleTriStateJumper(11,12);
 				}
 			}
 			
 
-			if (jumperToggeed)
+			if (jumperToggled)
 			{
 				
 				ValidateConfiguration();

@@ -21,11 +21,11 @@ public class JournalNotificationMapInputKey : MonoBehaviour {
 
 	public void ReadInputKey() {
 
-		GameObject ok = GameObject.Find("InputManagerOverride");
+		GameObject inputManager = GameObject.Find("InputManagerOverride");
 
-		if (ok != null) {
+		if (inputManager != null) {
 
-			string key = ok.transform.GetComponent<InputManagerOverride>().GetKey("Journal");
+			string key = inputManager.transform.GetComponent<InputManagerOverride>().GetKey("Journal");
 
 			string tmpText = transform.GetComponent<Text>().text;
 

@@ -96,7 +96,7 @@ public class MazeCharCircleController : MonoBehaviour
         // choose a random symbol location / run pool index
         int correctLocationId = Random.Range(0, Letters.Length);
 
-        // apply interaction / + change sprite to the one i9n the riddle / + color it if required
+        // apply interaction / + change sprite to the one in the riddle / + color it if required
         Letters[correctLocationId].transform.GetComponent<AC.Hotspot>().useButtons[0].interaction = CorrectInteraction;
         // The solution sprite can also appear elsewhere in the circle, since the shuffled sprites
         // are not filtered.

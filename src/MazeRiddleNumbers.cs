@@ -67,8 +67,8 @@ public class MazeRiddleNumbers : MonoBehaviour
             // The first action must be a speech action, or the cast throws and is caught.
             AC.ActionSpeech dialOptionSpeech = ((AC.ActionSpeech)dialOptionActions[0]);
 
-            string dialoulLine_Original = dialOptionSpeech.GetTranslatableString(0);
-            string dialoulLine_Translated = dialoulLine_Original;
+            string dialogueLine_Original = dialOptionSpeech.GetTranslatableString(0);
+            string dialogueLine_Translated = dialogueLine_Original;
             int lineId = dialOptionSpeech.lineID;
 
             int curLanguage = AC.Options.GetLanguage();
@@ -76,10 +76,10 @@ public class MazeRiddleNumbers : MonoBehaviour
             // Language 0 is the original text, so no translation lookup is made.
             if (curLanguage > 0)
             {
-                dialoulLine_Translated = AC.KickStarter.runtimeLanguages.GetTranslation(dialoulLine_Original, lineId, curLanguage);
+                dialogueLine_Translated = AC.KickStarter.runtimeLanguages.GetTranslation(dialogueLine_Original, lineId, curLanguage);
             }
 
-            return dialoulLine_Translated;
+            return dialogueLine_Translated;
         }
         catch (Exception ex)
         {
