@@ -24,8 +24,7 @@ public class MazeRiddleController : MonoBehaviour
     private bool MustRandomizeRiddle()
     {
         // Local variable 21 set to true keeps the riddle already generated.
-        bool result = !AC.LocalVariables.GetBooleanValue(21);
-        return result;
+        return !AC.LocalVariables.GetBooleanValue(21);
     }
 
     private void CalcRiddleLevel1Riddle0()
