@@ -4,10 +4,6 @@ public class AmigaLoading : MonoBehaviour
 {
     public Color[] loadingColors;
 
-    public AmigaLoading()
-    {
-    }
-
     public void SetColor(int color)
     {
         // No range check on color; it must be a valid index into loadingColors.

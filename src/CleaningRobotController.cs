@@ -34,10 +34,6 @@ public class CleaningRobotController : MonoBehaviour {
 
     
 
-    public CleaningRobotController() {
-        
-    }
-
     private void Update()
     {
         

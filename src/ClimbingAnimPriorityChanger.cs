@@ -10,10 +10,6 @@ public class ClimbingAnimPriorityChanger : MonoBehaviour {
     public int HighPriority;
     public int LowPriority;
 
-	public ClimbingAnimPriorityChanger () {
-		
-	}
-
     public void SetHighPriority(){
         GetComponent<SpriteRenderer>().sortingOrder = HighPriority;
     }

@@ -3,10 +3,6 @@ using UnityEngine.UI;
 
 public class CreditsCanvasManager : MonoBehaviour
 {
-    public CreditsCanvasManager()
-    { 
-    }
-
     /// <summary>
     /// Runs each time the credits are shown, so a language change made meanwhile is picked up.
     /// </summary>

@@ -21,10 +21,6 @@ public class DroneJumpers : MonoBehaviour {
     public int maxJumpers;
     
 
-    public DroneJumpers () {
-		
-	}
-
     public void InitSwitches()
     {
         Debug.Log("init switches");

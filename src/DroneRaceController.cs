@@ -28,10 +28,6 @@ public class DroneRaceController : MonoBehaviour {
 	
 
   
-	public DroneRaceController () {
-	
-	}
-
     public void ArrangeOnStartLine() {
         isCoolantPresent = GlobalVariables.GetBooleanValue(91);
         droneJumperConfiguration = GlobalVariables.GetIntegerValue(92);

@@ -4,10 +4,6 @@ using UnityEngine.UI;
 public class MainMenuCanvasManager : MonoBehaviour
 {
 
-    public MainMenuCanvasManager()
-    {
-    }
-
     /// <summary>
     /// Each pair is a label object name and a dialogue line name used for its text.
     /// </summary>

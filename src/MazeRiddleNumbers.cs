@@ -11,10 +11,6 @@ public class MazeRiddleNumbers : MonoBehaviour
     {
     }
 
-    public MazeRiddleNumbers()
-    {
-    }
-
     public string GetNumberString(int number, bool ucFirst = false)
     {
         // Logged on every lookup.

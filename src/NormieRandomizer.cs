@@ -5,11 +5,6 @@ public class NormieRandomizer : MonoBehaviour
     public RuntimeAnimatorController[] animators;
    
 
-    public NormieRandomizer()
-    {
-        
-    }
-
     public void RandomizeNormie()
     {
         // Local variable 8 remembers the last controller so the same one is not picked twice in a

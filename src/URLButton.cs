@@ -5,10 +5,6 @@ public class URLButton : MonoBehaviour
 {
     public string URL;
 
-    public URLButton()
-    {
-    }
-
     public void OpenURL()
     {
         // Opens the address in the system handler.
